@@ -1,0 +1,32 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ApplyColorsToPlayerSelection : MonoBehaviour
+{
+
+	public GameObject[] players;
+
+	void Start () {
+
+		StartCoroutine (ApplyColor());
+	}
+
+
+	/// <summary>
+	/// Waits briefly so ColorManager.Instance is set before reading colors; the loop body does
+	/// nothing yet.
+	/// </summary>
+	IEnumerator ApplyColor () {
+
+		yield return new WaitForSeconds (0.07f);
+
+		Color[] colors = ColorManager.Instance.playerColors;
+
+		for (int i = 0; i < players.Length; i++) {
+
+		}
+	}
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class OpenInternetURL : MonoBehaviour
+{
+    /// <summary>
+    /// Passes the string unchanged to Application.OpenURL.
+    /// </summary>
+    public void ShowWebsite(string url)
+    {
+        Application.OpenURL(url);
+    }
+
+}
