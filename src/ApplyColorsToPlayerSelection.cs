@@ -15,8 +15,7 @@ public class ApplyColorsToPlayerSelection : MonoBehaviour
 
 
 	/// <summary>
-	/// Waits briefly so ColorManager.Instance is set before reading colors; the loop body does
-	/// nothing yet.
+	/// Waits briefly so ColorManager.Instance is set before reading colors.
 	/// </summary>
 	IEnumerator ApplyColor () {
 
@@ -26,6 +25,7 @@ public class ApplyColorsToPlayerSelection : MonoBehaviour
 
 		for (int i = 0; i < players.Length; i++) {
 
+			players[i].GetComponent<SpriteRenderer> ().color = colors[i];
 		}
 	}
 

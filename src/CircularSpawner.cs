@@ -68,13 +68,12 @@ public class CircularSpawner : MonoBehaviour
             randomValueForAngle += UnityEngine.Random.Range(0f, 360f);
         }
 
-        // This is integer division, and objectCount must not be 0. With 18 objects the step is 20
-        // degrees.
-        float angle = 360 / objectCount;
+        // objectCount must not be 0. With 18 objects the step is 20 degrees.
+        float angle = 360f / objectCount;
 
         for (int i = 0; i < objectCount; i++)
         {
-            angle = ((360 / objectCount) * i )+ randomValueForAngle;
+            angle = ((360f / objectCount) * i )+ randomValueForAngle;
 
             var q = Quaternion.AngleAxis(angle, new Vector3(0, 0, 1));
             var v = Vector3.right * distanceFromCenter;

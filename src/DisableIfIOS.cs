@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Has no behaviour; disables nothing.
+/// Disables its object on iPhone.
 /// </summary>
 public class DisableIfIOS : MonoBehaviour
 {
@@ -9,7 +9,10 @@ public class DisableIfIOS : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			gameObject.SetActive(false);
+		}
 	}
 
 

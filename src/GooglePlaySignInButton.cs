@@ -13,6 +13,8 @@ public class GooglePlaySignInButton : MonoBehaviour
 
     private void Start()
     {
+        myButton = GetComponent<Button>();
+
         // GooglePlayManager.Instance must exist before this Start runs.
         GooglePlayManager.Instance.onLoggingInDelegate += ShowLoggingInGraphics;
         GooglePlayManager.Instance.onSignInSuccessDelegate += ShowLoginSuccessGraphics;

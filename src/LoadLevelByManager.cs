@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Only holds a scene reference; performs no loading itself.
+/// Hands its scene to LevelSelectionManager, which loads it.
 /// </summary>
 public class LoadLevelByManager : MonoBehaviour
 {
@@ -12,8 +12,8 @@ public class LoadLevelByManager : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-
-		
+		LevelSelectionManager.Instance.selectedLevel = levelToLoad;
+		LevelSelectionManager.Instance.LoadSelectedLevel();
 	}
 
 	// Update is called once per frame

@@ -74,5 +74,8 @@ public class PlayerCustomizationSelection : MonoBehaviour
 
 		displayText.text = "Player " + textIndex;
 
+		customizationScript.selectedPlayerID = currentIndex;
+		customizationScript.VisualizeCurrentPlayer ();
+
 	}
 }
