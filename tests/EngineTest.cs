@@ -35,6 +35,41 @@ public abstract class EngineTest
         Load("Test");
     }
 
+    /// <summary>A new object with the component, woken at once as Unity does outside a scene load.</summary>
+    protected static T Add<T>(string name = "Test", Transform parent = null) where T : Component => Scenes.Make<T>(name, parent);
+
+    /// <summary>
+    /// MainMenu's managers with the round's choices, then Level1 at normal speed, with the jumper
+    /// spawner gone so that only the test's own objects meet. The cars are sorted by their ID.
+    /// </summary>
+    protected static PlayerMovement[] StartRound(int players, int cars = 0, bool lastManStanding = false)
+    {
+        Load("MainMenu");
+        PlayerCountManager count = PlayerCountManager.Instance;
+        count.playerCount = players;
+        count.botEnabled = cars > players;
+        count.minPlayersBotFillCount = cars;
+        count.isLastManStanding = lastManStanding;
+        Load("Level1");
+        Time.timeScale = 1;
+        UnityEngine.Object.Destroy(Find<CircleFillSpawner>().gameObject);
+        Engine.Frame();
+        PlayerMovement[] movers = UnityEngine.Object.FindObjectsOfType<PlayerMovement>();
+        Array.Sort(movers, (a, b) => a.GetComponent<PlayerID>().playerID.CompareTo(b.GetComponent<PlayerID>().playerID));
+        return movers;
+    }
+
+    /// <summary>Puts a car at a distance from the Center, at rest.</summary>
+    protected static void Place(Component car, float radius, float degrees = 90)
+    {
+        float a = degrees * Mathf.Deg2Rad;
+        car.transform.position = new Vector3((float)Math.Cos(a) * radius, (float)Math.Sin(a) * radius, 0);
+        Rigidbody2D body = car.GetComponent<Rigidbody2D>();
+        if (body) body.velocity = Vector2.zero;
+    }
+
+    protected static float Angle(Component car) => Mathf.Rad2Deg * (float)Math.Atan2(car.transform.position.y, car.transform.position.x);
+
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
     protected static void Tap(Selectable target)
