@@ -23,6 +23,7 @@ public static class Scenes
     {
         var go = new GameObject(name);
         go.transform.parent = parent;
+        go.transform.localPosition = Vector3.zero;
         return go.AddComponent<T>();
     }
 
