@@ -44,9 +44,9 @@ public class TimeManager : MonoBehaviour
     {
         if (!isGoingToNormalScale)
         {
-            StartCoroutine(GoToNormalScaleEnum());
             // The flag blocks a second ramp from starting while one is running.
             isGoingToNormalScale = true;
+            StartCoroutine(GoToNormalScaleEnum());
         }
     }
 
