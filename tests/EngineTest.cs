@@ -70,6 +70,9 @@ public abstract class EngineTest
 
     protected static float Angle(Component car) => Mathf.Rad2Deg * (float)Math.Atan2(car.transform.position.y, car.transform.position.x);
 
+    protected static void Near(Vector3 expected, Vector3 actual) =>
+        Assert.True(Vector3.Distance(expected, actual) < 0.01f, "expected " + expected + ", got " + actual);
+
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
     protected static void Tap(Selectable target)

@@ -134,7 +134,7 @@ public class PowerUpTests : EngineTest
         Assert.Equal(-10f - 0.5f, borders.leftBorder.transform.position.x, 3);
         Assert.InRange(follower.transform.position.x, 13, 14);
         Assert.InRange(follower.transform.position.y, 3.7f, 4);
-        Assert.True(Vector3.Distance(new Vector3(14, 4, 0), advanced.transform.position) < 0.01f);
+        Near(new Vector3(14, 4, 0), advanced.transform.position);
 
         // One car in total: its jumps shake the camera; a knock-out shakes it in any round.
         PlayerMovement[] cars = StartRound(1);
