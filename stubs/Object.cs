@@ -87,14 +87,6 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in components)
-                if (c is T t && !c.destroyed) list.Add(t);
-            return list.ToArray();
-        }
-
         /// <summary>Itself first, then active children depth first.</summary>
         public T GetComponentInChildren<T>()
         {
@@ -154,7 +146,6 @@ namespace UnityEngine
     {
         internal bool awake, started;
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
     }
 

@@ -31,8 +31,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
-        public Vector2 position;
         public TouchPhase phase;
     }
 
@@ -118,7 +116,7 @@ namespace UnityEngine
             {
                 string[] part = line.Split('\t');
                 values[part[0]] = part[1] == "i" ? int.Parse(part[2], CultureInfo.InvariantCulture)
-                    : part[1] == "f" ? float.Parse(part[2], CultureInfo.InvariantCulture) : (object)part[2];
+                    : (object)float.Parse(part[2], CultureInfo.InvariantCulture);
             }
         }
 
@@ -127,7 +125,7 @@ namespace UnityEngine
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
             var lines = new List<string>();
             foreach (var pair in Values)
-                lines.Add(pair.Key + "\t" + (pair.Value is int ? "i" : pair.Value is float ? "f" : "s") + "\t"
+                lines.Add(pair.Key + "\t" + (pair.Value is int ? "i" : "f") + "\t"
                     + Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
             File.WriteAllLines(file, lines);
         }
@@ -148,8 +146,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, value);
         public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static void SetFloat(string key, float value) => Set(key, value);
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        public static void SetString(string key, string value) => Set(key, value);
     }
 
     public static class Resources
