@@ -68,7 +68,7 @@ namespace UnityEngine
     {
         /// <summary>Host-settable; a desktop player at first.</summary>
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static string identifier { get; set; } = "com.example.circlecars";
+        public static string identifier { get; set; } = "com.example.arcadegame";
         public static bool isQuitting { get; internal set; }
         /// <summary>There is no browser: the address is logged.</summary>
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);

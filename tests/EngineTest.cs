@@ -14,7 +14,7 @@ public abstract class EngineTest
     protected EngineTest()
     {
         Engine.Reset();
-        Engine.PlayerPrefsFile = Path.Combine(Path.GetTempPath(), "circle-cars-tests", "PlayerPrefs.txt");
+        Engine.PlayerPrefsFile = Path.Combine(Path.GetTempPath(), "arcade-game-tests", "PlayerPrefs.txt");
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(1);
         Scenes.Register();
