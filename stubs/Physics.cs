@@ -114,7 +114,9 @@ namespace UnityEngine
             foreach (Rigidbody2D body in Engine.Find<Rigidbody2D>(false))
                 if (body.simulated) body.Step(dt);
             var colliders = Engine.Find<Collider2D>(false).FindAll(c => c.enabled && (c.attachedRigidbody == null || c.attachedRigidbody.simulated));
-            Contacts(colliders, c => c.attachedRigidbody, (a, b) => Overlap(a.WorldShape(), b.WorldShape()), contacts, (a, b) =>
+            var shapes = new Dictionary<Collider2D, Shape>();
+            foreach (Collider2D c in colliders) shapes[c] = c.WorldShape();
+            Contacts(colliders, c => c.attachedRigidbody, (a, b) => Overlap(shapes[a], shapes[b]), contacts, (a, b) =>
             {
                 bool trigger = a.isTrigger || b.isTrigger;
                 if (trigger) Engine.SendToObject(a.gameObject, "OnTriggerEnter2D", b);
@@ -128,11 +130,12 @@ namespace UnityEngine
         {
             var now = new HashSet<(Object, Object)>();
             var begun = new List<(T, T)>();
+            List<Component> bodies = colliders.ConvertAll(c => body(c));
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     T a = colliders[i], b = colliders[j];
-                    Component ba = body(a), bb = body(b);
+                    Component ba = bodies[i], bb = bodies[j];
                     if ((ba == null && bb == null) || (ba != null && ba == bb) || !overlap(a, b)) continue;
                     now.Add((a, b));
                     if (!known.Contains((a, b)) && !known.Contains((b, a))) begun.Add((a, b));
