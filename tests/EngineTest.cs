@@ -59,6 +59,18 @@ public abstract class EngineTest
         return movers;
     }
 
+    /// <summary>A tagged circle collider at a place.</summary>
+    protected static GameObject Thing(string tag, Vector3 position, bool trigger = true)
+    {
+        CircleCollider2D collider = Add<CircleCollider2D>(tag);
+        collider.tag = tag;
+        collider.isTrigger = trigger;
+        collider.transform.position = position;
+        return collider.gameObject;
+    }
+
+    protected static bool KnockedOut(PlayerMovement car) => !car.GetComponent<Collider2D>().enabled;
+
     /// <summary>Puts a car at a distance from the Center, at rest.</summary>
     protected static void Place(Component car, float radius, float degrees = 90)
     {

@@ -5,8 +5,6 @@ using Xunit;
 
 public class PowerUpTests : EngineTest
 {
-    static bool KnockedOut(PlayerMovement car) => !car.GetComponent<Collider2D>().enabled;
-
     [Fact]
     public void Job12_PowerUps_LaserWeaponAndTimersRunOut()
     {
@@ -18,14 +16,10 @@ public class PowerUpTests : EngineTest
         PlayerLaserLine laser = cars[0].GetComponentInChildren<PlayerLaserLine>();
         Assert.Equal(Vector3.zero, laser.GetComponent<LineRenderer>().GetPosition(1));
 
-        GameObject enemy = Add<CircleCollider2D>("Enemy").gameObject;
-        enemy.tag = "Enemy";
+        GameObject enemy = Thing("Enemy", new Vector3(0, 9, 0), false);
         enemy.AddComponent<JumperAndEnemyScript>();
-        enemy.transform.position = new Vector3(0, 9, 0);
-        GameObject projectile = Add<CircleCollider2D>("Projectile").gameObject;
-        projectile.tag = "Projectile";
+        GameObject projectile = Thing("Projectile", new Vector3(0, 10, 0), false);
         projectile.AddComponent<PlayerID>().playerID = 1;
-        projectile.transform.position = new Vector3(0, 10, 0);
         Place(cars[1], 7);
         Engine.Run(0.05f);
         Assert.True(KnockedOut(cars[1]));

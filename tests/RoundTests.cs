@@ -7,16 +7,6 @@ using Object = UnityEngine.Object;
 
 public class RoundTests : EngineTest
 {
-    static GameObject Thing(string tag, Vector3 position, bool trigger = true)
-    {
-        CircleCollider2D collider = Add<CircleCollider2D>(tag);
-        collider.tag = tag;
-        collider.isTrigger = trigger;
-        collider.transform.position = position;
-        return collider.gameObject;
-    }
-
-    static bool KnockedOut(PlayerMovement car) => !car.GetComponent<Collider2D>().enabled;
     static bool Ended => GameManager.Instance.endScreen.activeSelf;
 
     /// <summary>Two cars meet on one ray at the given distances, then are put apart.</summary>

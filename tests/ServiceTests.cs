@@ -75,8 +75,8 @@ public class ServiceTests : EngineTest
     [Fact]
     public void TimeManager_StartsSlowRampsOnInputPausesAndResumesAfterAWait()
     {
-        Add<TimeManager>().startTimeScale = 0;
-        TimeManager time = Find<TimeManager>();
+        TimeManager time = Add<TimeManager>();
+        time.startTimeScale = 0;
         Engine.Frame();
         Assert.Equal(0, Time.timeScale);
         Input.Click();
