@@ -54,11 +54,11 @@ namespace GooglePlayGames
         class LocalUser : ILocalUser
         {
             public bool authenticated { get; set; }
-            public void Authenticate(Action<bool> callback)
+            public void Authenticate(Action<bool> callback) => Engine.Answer(() =>
             {
                 authenticated = SignInAnswer == SignInStatus.Success;
                 callback(authenticated);
-            }
+            });
         }
 
         readonly LocalUser user = new LocalUser();

@@ -187,6 +187,7 @@ public class MiscTests : EngineTest
         Image image = shot.gameObject.AddComponent<Image>();
         Engine.Frame();
         shot.TakeScreenShot();
+        Engine.Frame();
         Assert.Equal("screenshot_sprite", image.sprite.name);
         Assert.Equal(64, image.sprite.texture.width);
         Assert.True(image.enabled);

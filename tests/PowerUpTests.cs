@@ -58,14 +58,19 @@ public class PowerUpTests : EngineTest
         Assert.Equal(20, cars[0].GetVelocity(), 0);
 
         Engine.Run(5);
+        // A projectile made at its owner's car passes the owner and knocks out another car.
+        Place(cars[0], 20, 0);
+        Place(cars[1], 20, 180);
         PlayerWeapon weapon = Add<PlayerWeapon>();
-        weapon.gameObject.AddComponent<PlayerID>().playerID = 0;
+        weapon.gameObject.AddComponent<PlayerID>().playerID = 1;
         weapon.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0;
         weapon.gameObject.AddComponent<CircleCollider2D>().isTrigger = true;
-        Place(cars[1], 20, 180);
         weapon.transform.position = cars[1].transform.position;
         Engine.Run(0.05f);
-        Assert.True(KnockedOut(cars[1]));
+        Assert.False(KnockedOut(cars[1]));
+        weapon.transform.position = cars[0].transform.position;
+        Engine.Run(0.05f);
+        Assert.True(KnockedOut(cars[0]));
         Assert.False(weapon);
     }
 

@@ -187,13 +187,14 @@ public class ServiceTests : EngineTest
         PlayerPrefs.SetInt("Highscore", 7);
         GooglePlayManager manager = Add<GooglePlayManager>();
         manager.failedLoginCanvasPrefab = Hidden("SignInFailed");
-        Assert.True(Social.localUser.authenticated);
-        Assert.Equal(7, PlayGamesPlatform.ReportedScores["YOUR_LEADERBOARD_ID"]);
         GooglePlaySignInButton button = Add<GooglePlaySignInButton>();
         button.gameObject.AddComponent<Button>();
         button.gameObject.AddComponent<Image>();
         button.infoText = Add<TextMeshProUGUI>();
         Engine.Frame();
+        Assert.True(Social.localUser.authenticated);
+        Assert.Equal(7, PlayGamesPlatform.ReportedScores["YOUR_LEADERBOARD_ID"]);
+        Assert.Equal("Connected", button.infoText.text);
 
         button.SignInOrOut();
         Assert.False(Social.localUser.authenticated);
@@ -202,12 +203,14 @@ public class ServiceTests : EngineTest
         LeaderboardsGeneralButton boards = Add<LeaderboardsGeneralButton>();
         boards.leaderboardID = "";
         boards.ShowAllLeaderboards();
+        Engine.Frame();
         Assert.Equal("Sign in failed.", button.infoText.text);
         Assert.Equal(Color.red, button.GetComponent<Image>().color);
         Assert.True(manager.failedLoginCanvasPrefab.activeSelf);
 
         PlayGamesPlatform.SignInAnswer = SignInStatus.Success;
         Add<ShowAchievements>().ShowAchievementsNow();
+        Engine.Frame();
         Assert.Equal("Connected", button.infoText.text);
         boards.ShowAllLeaderboards();
         boards.leaderboardID = "board";
@@ -220,10 +223,14 @@ public class ServiceTests : EngineTest
         // Signed in last time: the next start signs in again, but reports no score again.
         Engine.Reset();
         PlayerPrefs.SetInt("Highscore", 9);
-        Add<GooglePlayManager>().SignOutNow();
+        manager = Add<GooglePlayManager>();
+        Engine.Frame();
+        Assert.True(Social.localUser.authenticated);
         Assert.Empty(PlayGamesPlatform.ReportedScores);
+        manager.SignOutNow();
         Engine.Reset();
         Add<GooglePlayManager>();
+        Engine.Frame();
         Assert.False(Social.localUser.authenticated);
     }
 
