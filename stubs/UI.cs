@@ -77,13 +77,31 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>Toggles of one group: one of them is on at a time.</summary>
+    public class ToggleGroup : Behaviour
+    {
+        internal readonly List<Toggle> toggles = new List<Toggle>();
+    }
+
     public class Toggle : Selectable, IPointerClickHandler
     {
         public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         bool on = true;
+        ToggleGroup myGroup;
 
-        /// <summary>onValueChanged runs only when the value changes.</summary>
+        public ToggleGroup group
+        {
+            get => myGroup;
+            set
+            {
+                myGroup?.toggles.Remove(this);
+                myGroup = value;
+                myGroup?.toggles.Add(this);
+            }
+        }
+
+        /// <summary>onValueChanged runs only when the value changes; turning on turns the group's others off.</summary>
         public bool isOn
         {
             get => on;
@@ -91,13 +109,17 @@ namespace UnityEngine.UI
             {
                 if (on == value) return;
                 on = value;
+                if (value && myGroup)
+                    foreach (Toggle other in myGroup.toggles.ToArray())
+                        if (other != this) other.isOn = false;
                 onValueChanged.Invoke(value);
             }
         }
 
+        /// <summary>A tap switches the toggle; one that is on in a group stays on.</summary>
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (Tappable) isOn = !isOn;
+            if (Tappable && !(on && myGroup)) isOn = !isOn;
         }
     }
 

@@ -136,6 +136,17 @@ public class MenuTests : EngineTest
         Tap(menu.myToggles[1]);
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedControls"));
         Assert.Equal(ControlSettingsManager.ControlSettingsEnum.joystick, ControlSettingsManager.Instance.selectedControlSettings);
+        Assert.False(menu.myToggles[0].isOn);
+
+        // The two toggles are one group: a tap on the other one switches, a tap on the one that is on keeps it.
+        Tap(menu.myToggles[0]);
+        Tap(menu.myToggles[0]);
+        Assert.Equal((true, false), (menu.myToggles[0].isOn, menu.myToggles[1].isOn));
+        Assert.Equal(0, PlayerPrefs.GetInt("SelectedControls"));
+        Tap(menu.myToggles[1]);
+        Load("MainMenu");
+        menu = Find<ControlSettingsMenu>();
+        Assert.Equal((false, true), (menu.myToggles[0].isOn, menu.myToggles[1].isOn));
 
         ControlSettingsSelector buttons = Add<ControlSettingsSelector>("Buttons");
         ControlSettingsSelector joystick = Add<ControlSettingsSelector>("Joystick");
