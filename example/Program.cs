@@ -35,7 +35,7 @@ public static class Program
         GameObject endScreen = GameManager.Instance.endScreen;
         PlayerControlButton firstButton = Array.Find(UnityEngine.Object.FindObjectsOfType<PlayerControlButton>(), b => b.playerID == 0);
         var touch = new PointerEventData(null);
-        for (int press = 0; !endScreen.activeSelf && Time.time < 120; press++)
+        for (int press = 0; !endScreen.activeSelf && Time.time < 600; press++)
         {
             if (press < 6) Input.Click();
             if (press % 2 == 0 && press < 6) firstButton.OnPointerDown(touch);
@@ -43,7 +43,7 @@ public static class Program
             for (int i = 0; i < 90 && !endScreen.activeSelf; i++) Engine.Frame();
         }
 
-        Console.WriteLine(endScreen.activeSelf ? "Round over after " + Time.time.ToString("F1") + " s" : "Two minutes of game time passed");
+        Console.WriteLine(endScreen.activeSelf ? "Round over after " + Time.time.ToString("F1") + " s" : "Ten minutes of game time passed");
         for (int i = 0; i < ScoreManager.Instance.playerScores.Length; i++)
             Console.WriteLine("Player " + (i + 1) + ": " + ScoreManager.Instance.GetPlayerScore(i));
         Console.WriteLine("Winner: Player " + (ScoreManager.Instance.GetPlayerIDByRank(0) + 1));

@@ -32,6 +32,8 @@ public class GameManager : MonoBehaviour
         PlayerMovement[] players = FindObjectsOfType<PlayerMovement>();
         for (int i = 0; i < players.Length; i++)
         {
+            // A car knocked out in the ending frame would come back when its KillPlayer ends.
+            players[i].StopAllCoroutines();
             players[i].StopPlayer();
         }
 

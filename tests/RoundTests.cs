@@ -121,7 +121,7 @@ public class RoundTests : EngineTest
     }
 
     [Fact]
-    public void Job10_RoundEnd_SinglePlayersDeathStopsTheCarAndShowsTheScores()
+    public void Job10_RoundEnd_StopsTheCarsForGoodAndShowsTheScores()
     {
         PlayerPrefs.SetInt("Highscore", 5);
         PlayerMovement[] cars = StartRound(1);
@@ -135,6 +135,14 @@ public class RoundTests : EngineTest
         Assert.Equal("8", texts.endScoreTextMesh.text);
         Assert.Equal("5", texts.highScoreTextMesh.text);
         Assert.Equal(8, PlayerPrefs.GetInt("Highscore"));
+
+        // A score race that ends on a knock-out: the knocked-out car doesn't come back either.
+        cars = StartRound(2);
+        GameManager.Instance.multiplayerTargetScore = 20;
+        Meet(cars, 6.5f, 6);
+        Assert.True(Ended);
+        Engine.Run(10);
+        Assert.True(Array.TrueForAll(cars, car => KnockedOut(car) && !car.GetComponent<SpriteRenderer>().enabled));
     }
 
     [Fact]
