@@ -22,7 +22,7 @@ public static class Program
         Engine.Run(1.5f);
 
         PlayerSelection selection = UnityEngine.Object.FindObjectOfType<PlayerSelection>();
-        Tap(selection.increaseButton);
+        while (selection.playerCount != 2) Tap(selection.playerCount < 2 ? selection.increaseButton : selection.decreaseButton);
         BotSelection bots = UnityEngine.Object.FindObjectOfType<BotSelection>();
         if (!bots.myToggle.isOn) Tap(bots.myToggle);
         bots.mySlider.value = 4;
