@@ -93,8 +93,11 @@ public static class Scenes
         controls.myToggles = new[] { Make<Toggle>("ButtonsToggle"), Make<Toggle>("JoystickToggle") };
         controls.myToggles[1].isOn = false;
         ToggleGroup group = controls.gameObject.AddComponent<ToggleGroup>();
-        foreach (Toggle toggle in controls.myToggles) toggle.group = group;
-        foreach (Toggle toggle in controls.myToggles) toggle.onValueChanged.AddListener(on => controls.HandleToggleChange());
+        foreach (Toggle toggle in controls.myToggles)
+        {
+            toggle.group = group;
+            toggle.onValueChanged.AddListener(on => controls.HandleToggleChange());
+        }
 
         LevelSelectionButton level = Make<LevelSelectionButton>("Level1Button");
         level.myLevel = "Level1";
