@@ -48,6 +48,13 @@ public class AdmobAdManager : MonoBehaviour
 			// from every scene.
 			DontDestroyOnLoad(gameObject);
 
+			// On iPhone the iOS ids stand in for the Android ones everywhere below.
+			if(Application.platform == RuntimePlatform.IPhonePlayer)
+			{
+				bannerID = bannerID_IOS;
+				interstitialID = interstitialID_IOS;
+			}
+
 			// Must be created before LoadNewInterstitial, which calls interstitial.IsLoaded()
 			// first.
 			interstitial = new InterstitialAd(interstitialID);
@@ -74,8 +81,9 @@ public class AdmobAdManager : MonoBehaviour
 		if(PlayerPrefs.GetInt("Ads", 1) == 1)
 		{
 			Debug.Log("showBanner...");
-			// Each call builds a fresh view in the requested position, so it still works after
-			// HideBanner has destroyed the previous one.
+			// Each call destroys the previous view and builds a fresh one in the requested position,
+			// so it still works after HideBanner has destroyed the previous one.
+			bannerView.Destroy();
 			bannerView = new BannerView(bannerID, AdSize.Banner, bannerPosition);
 
 			// Create an ad request
@@ -140,6 +148,7 @@ public class AdmobAdManager : MonoBehaviour
 		// An already loaded ad is kept rather than replaced.
 		if(!interstitial.IsLoaded() && PlayerPrefs.GetInt("Ads", 1) == 1)
 		{
+			interstitial.Destroy();
 			interstitial = new InterstitialAd(interstitialID);
 
 			HashSet<string> setKeywords = new HashSet<string>();

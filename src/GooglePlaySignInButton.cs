@@ -22,6 +22,15 @@ public class GooglePlaySignInButton : MonoBehaviour
         GooglePlayManager.Instance.onSignOutDelegate += ShowLoggedOutGraphics;
     }
 
+    private void OnDestroy()
+    {
+        // The manager outlives this button's scene.
+        GooglePlayManager.Instance.onLoggingInDelegate -= ShowLoggingInGraphics;
+        GooglePlayManager.Instance.onSignInSuccessDelegate -= ShowLoginSuccessGraphics;
+        GooglePlayManager.Instance.onSignInFailedDelegate -= ShowLoginFailedGraphics;
+        GooglePlayManager.Instance.onSignOutDelegate -= ShowLoggedOutGraphics;
+    }
+
     void ShowLoginSuccessGraphics()
     {
         // Each update is skipped when its target is unset.

@@ -60,6 +60,8 @@ public class PlayerMovement : MonoBehaviour
 
         playerID = GetComponent<PlayerID>().playerID;
 
+        myBody = GetComponent<Rigidbody2D>();
+
         // Slots at or above the human player count become bots if bots are enabled; otherwise the
         // object is removed. The return is needed because Destroy only takes effect at the end of
         // the frame, so the rest of Start would still run.
@@ -89,8 +91,6 @@ public class PlayerMovement : MonoBehaviour
         }
 
         myLaser = GetComponentInChildren<PlayerLaserLine>();
-
-        myBody = GetComponent<Rigidbody2D>();
 
         myLineRenderer = GetComponent<LineRenderer>();
         if (myLineRenderer)

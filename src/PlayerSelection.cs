@@ -21,11 +21,8 @@ public class PlayerSelection : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		// Saved count defaults to one and is pushed to the manager before clamping, so an
-		// out-of-range saved value reaches the manager unclamped.
+		// Saved count defaults to one and is clamped before it is pushed to the manager.
 		playerCount = PlayerPrefs.GetInt("PlayerCount", 1);
-
-		PlayerCountManager.Instance.playerCount = playerCount;
 
 		if (playerCount >= maxPlayers)
 		{
@@ -38,6 +35,8 @@ public class PlayerSelection : MonoBehaviour
 			decreaseButton.interactable = false;
 			playerCount = minPlayers;
 		}
+
+		PlayerCountManager.Instance.playerCount = playerCount;
 
 		// Deferred a frame-ish so MenuPlayer colors and PlayerCountManager are ready.
 		Invoke("VisualizeSelectedPlayers", 0.01f);

@@ -29,6 +29,8 @@ public class ScreenshotToSprite : MonoBehaviour
         RenderTexture rt = new RenderTexture(width, height, 16);
         _camera.targetTexture = rt;
 
+        // The last screenshot's texture is released before the next one is made.
+        Destroy(_screenShot);
         _screenShot = new Texture2D(width, height, TextureFormat.RGB24, false);
 
         _camera.Render();
@@ -62,6 +64,8 @@ public class ScreenshotToSprite : MonoBehaviour
         int width = Camera.main.pixelWidth;
         int height = Camera.main.pixelHeight;
 
+        // The last screenshot's texture is released before the next one is made.
+        Destroy(_screenShot);
         _screenShot = new Texture2D(width, height, TextureFormat.RGB24, false);
         for (int i = 0; i < width; i++)
         {

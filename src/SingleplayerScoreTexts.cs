@@ -16,7 +16,7 @@ public class SingleplayerScoreTexts : MonoBehaviour
         {
             
             PlayerPrefs.SetInt("Highscore", playerScore);
-            
+            currentHighScore = playerScore;
         }
 
         endScoreTextMesh.text = playerScore.ToString();

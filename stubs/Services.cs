@@ -154,6 +154,7 @@ namespace GoogleMobileAds.Api
         int loadFrame = -1;
         public InterstitialAd(string adUnitId) { id = adUnitId; }
         public void LoadAd(AdRequest request) => loadFrame = Time.frameCount;
+        public void Destroy() => loadFrame = -1;
         public bool IsLoaded() => loadFrame >= 0 && Time.frameCount > loadFrame;
         public void Show()
         {

@@ -133,7 +133,7 @@ public class RoundTests : EngineTest
         Assert.False(cars[0].GetComponent<SpriteRenderer>().enabled);
         SingleplayerScoreTexts texts = Find<SingleplayerScoreTexts>();
         Assert.Equal("8", texts.endScoreTextMesh.text);
-        Assert.Equal("5", texts.highScoreTextMesh.text);
+        Assert.Equal("8", texts.highScoreTextMesh.text);
         Assert.Equal(8, PlayerPrefs.GetInt("Highscore"));
 
         // A score race that ends on a knock-out: the knocked-out car doesn't come back either.

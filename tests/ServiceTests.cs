@@ -144,6 +144,15 @@ public class ServiceTests : EngineTest
         Assert.False(adButton.activeSelf);
         Add<RestoreAds>().RestoreAdsNow();
         Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
+
+        // On iPhone the iOS ids are asked for.
+        Engine.Reset();
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        ads = Add<AdmobAdManager>();
+        ads.interstitialID_IOS = "ios";
+        Engine.Run(0.1f);
+        ads.ShowInterstitial();
+        Assert.Equal(1, Logged("Interstitial shown: ios"));
     }
 
     [Fact]
