@@ -9,7 +9,7 @@ public class MenuTests : EngineTest
     static SpriteRenderer MenuCar(int i) => Find<PlayerSelection>().menuPlayers[i].GetComponent<SpriteRenderer>();
 
     [Fact]
-    public void Job2_PlayerSelection_CountsSavesAndShowsMenuCars()
+    public void PlayerSelection_CountsSavesAndShowsMenuCars()
     {
         PlayerPrefs.SetInt("BotsEnabled", 0);
         Load("MainMenu");
@@ -57,7 +57,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job3_Bots_ToggleAndSliderAreSavedAndBotsDrive()
+    public void Bots_ToggleAndSliderAreSavedAndBotsDrive()
     {
         Load("MainMenu");
         BotSelection bots = Find<BotSelection>();
@@ -105,7 +105,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job4_GameMode_ScoreRaceBringsKilledCarsBackLastManStandingKeepsThemOut()
+    public void GameMode_ScoreRaceBringsKilledCarsBackLastManStandingKeepsThemOut()
     {
         Load("MainMenu");
         SetLastManStandingButton[] modes = Object.FindObjectsOfType<SetLastManStandingButton>();
@@ -129,7 +129,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job5_Controls_ChoiceIsSavedAndTheOtherKindIsHiddenInALevel()
+    public void Controls_ChoiceIsSavedAndTheOtherKindIsHiddenInALevel()
     {
         Load("MainMenu");
         ControlSettingsMenu menu = Find<ControlSettingsMenu>();
@@ -170,7 +170,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job6_Colours_ChangedAppliedSavedAndReadBackOnTheNextStart()
+    public void Colours_ChangedAppliedSavedAndReadBackOnTheNextStart()
     {
         Load("MainMenu");
         PlayerCustomizationScript customization = Add<PlayerCustomizationScript>();
@@ -231,7 +231,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void Job7_LevelsAndScenes_LoadByIndexNameDelayAndManager()
+    public void LevelsAndScenes_LoadByIndexNameDelayAndManager()
     {
         Load("MainMenu");
         GameObject kept = Add<BehaviourDontDestroyOnLoad>().gameObject;

@@ -7,7 +7,7 @@ using Xunit;
 public class MiscTests : EngineTest
 {
     [Fact]
-    public void Job19_PanelsAndTimedObjects_OpenCloseEnableDisableAndDestroy()
+    public void PanelsAndTimedObjects_OpenCloseEnableDisableAndDestroy()
     {
         AnimationManager panel = null;
         Build(() =>
@@ -59,7 +59,7 @@ public class MiscTests : EngineTest
     }
 
     [Fact]
-    public void Job20_PlatformAndDateGates_HideOnTheWrongPlatformOrDay()
+    public void PlatformAndDateGates_HideOnTheWrongPlatformOrDay()
     {
         bool Shown<T>(Action<T> set = null) where T : MonoBehaviour
         {
@@ -85,7 +85,7 @@ public class MiscTests : EngineTest
     }
 
     [Fact]
-    public void Job21_Motion_EachMoverMovesAsSet()
+    public void Motion_EachMoverMovesAsSet()
     {
         MoveInDirection mover = Add<MoveInDirection>();
         mover.direction = Vector3.right;
@@ -158,7 +158,7 @@ public class MiscTests : EngineTest
     }
 
     [Fact]
-    public void Job22_Looks_OutlineSortingAndScreenshots()
+    public void Looks_OutlineSortingAndScreenshots()
     {
         SpriteRenderer sprite = Add<SpriteRenderer>();
         SpriteOutline outline = sprite.gameObject.AddComponent<SpriteOutline>();
@@ -199,7 +199,7 @@ public class MiscTests : EngineTest
     }
 
     [Fact]
-    public void Job24_Helpers_ShuffleKeepsTheItemsAndRemapScales()
+    public void Helpers_ShuffleKeepsTheItemsAndRemapScales()
     {
         int[] shuffled = ShuffleArray.ShuffleArr(Enumerable.Range(0, 20).ToArray());
         Assert.Equal(Enumerable.Range(0, 20), shuffled.OrderBy(i => i));

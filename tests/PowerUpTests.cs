@@ -6,7 +6,7 @@ using Xunit;
 public class PowerUpTests : EngineTest
 {
     [Fact]
-    public void Job12_PowerUps_LaserWeaponAndTimersRunOut()
+    public void PowerUps_LaserWeaponAndTimersRunOut()
     {
         PlayerMovement[] cars = StartRound(2);
         Place(cars[0], 13);
@@ -75,7 +75,7 @@ public class PowerUpTests : EngineTest
     }
 
     [Fact]
-    public void Job13_MultiplierLines_TheOwnersPassShowsTheLineAndCrossingItRaisesTheMultiplier()
+    public void MultiplierLines_TheOwnersPassShowsTheLineAndCrossingItRaisesTheMultiplier()
     {
         PlayerMovement[] cars = StartRound(2);
         ScoreMultiplier line = Add<ScoreMultiplier>("MultiplierLine");
@@ -111,7 +111,7 @@ public class PowerUpTests : EngineTest
     }
 
     [Fact]
-    public void Job14_Camera_SizeBordersFollowersAndShakes()
+    public void Camera_SizeBordersFollowersAndShakes()
     {
         Camera camera = Add<Camera>("Camera");
         camera.transform.position = new Vector3(0, 0, -10);

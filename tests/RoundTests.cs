@@ -21,7 +21,7 @@ public class RoundTests : EngineTest
     }
 
     [Fact]
-    public void Job8_Driving_HeldButtonCirclesLetGoBrakesAndTheCarJumpsOffTheCenter()
+    public void Driving_HeldButtonCirclesLetGoBrakesAndTheCarJumpsOffTheCenter()
     {
         PlayerMovement[] cars = StartRound(1);
         PlayerControlButton[] buttons = Object.FindObjectsOfType<PlayerControlButton>();
@@ -55,7 +55,7 @@ public class RoundTests : EngineTest
     }
 
     [Fact]
-    public void Job9_Fights_TheHigherCarKnocksOutScoresAndTheOtherComesBackProtected()
+    public void Fights_TheHigherCarKnocksOutScoresAndTheOtherComesBackProtected()
     {
         PlayerMovement[] cars = StartRound(2);
         Meet(cars, 6.5f, 6);
@@ -121,7 +121,7 @@ public class RoundTests : EngineTest
     }
 
     [Fact]
-    public void Job10_RoundEnd_StopsTheCarsForGoodAndShowsTheScores()
+    public void RoundEnd_StopsTheCarsForGoodAndShowsTheScores()
     {
         PlayerPrefs.SetInt("Highscore", 5);
         PlayerMovement[] cars = StartRound(1);
@@ -175,7 +175,7 @@ public class RoundTests : EngineTest
     }
 
     [Fact]
-    public void Job11_JumpersAndEnemies_SpawnersFillACarBouncesScoresAndDies()
+    public void JumpersAndEnemies_SpawnersFillACarBouncesScoresAndDies()
     {
         PlayerMovement[] cars = StartRound(2);
         GameObject jumper = Engine.Prefab("Jumper");

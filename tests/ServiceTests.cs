@@ -32,7 +32,7 @@ public class ServiceTests : EngineTest
     }
 
     [Fact]
-    public void Job15_TutorialsAndTime_PauseUntilATapThenAreDone()
+    public void TutorialsAndTime_PauseUntilATapThenAreDone()
     {
         Load("MainMenu");
         TimeManager time = Add<TimeManager>();
@@ -94,7 +94,7 @@ public class ServiceTests : EngineTest
     }
 
     [Fact]
-    public void Job16_Ads_BannerInterstitialsCounterAndRemoval()
+    public void Ads_BannerInterstitialsCounterAndRemoval()
     {
         AdmobAdManager ads = Add<AdmobAdManager>();
         Engine.Run(0.1f);
@@ -191,7 +191,7 @@ public class ServiceTests : EngineTest
     }
 
     [Fact]
-    public void Job17_GooglePlayGames_SignInReportSignOutAndButtons()
+    public void GooglePlayGames_SignInReportSignOutAndButtons()
     {
         PlayerPrefs.SetInt("Highscore", 7);
         GooglePlayManager manager = Add<GooglePlayManager>();
@@ -244,7 +244,7 @@ public class ServiceTests : EngineTest
     }
 
     [Fact]
-    public void Job18_Sound_SwitchesVolumeMixerAndPitch()
+    public void Sound_SwitchesVolumeMixerAndPitch()
     {
         SoundOnOff sound = Add<SoundOnOff>();
         sound.targetRenderer = sound.gameObject.AddComponent<Image>();
@@ -295,7 +295,7 @@ public class ServiceTests : EngineTest
     }
 
     [Fact]
-    public void Job23_Links_OpenTheAddressAndTheStorePage()
+    public void Links_OpenTheAddressAndTheStorePage()
     {
         Add<OpenInternetURL>().ShowWebsite("https://example.com/news");
         ShowStoreWebsite store = Add<ShowStoreWebsite>();
